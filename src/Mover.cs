@@ -40,6 +40,7 @@ public class Mover : MonoBehaviour
         {
             // After a crash, physics stops moving this object.
             rb2D.isKinematic = true;
+            rb2D.velocity = new Vector2(0, 0);
         }
     }
 }

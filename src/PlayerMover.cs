@@ -68,6 +68,7 @@ public class PlayerMover : MonoBehaviour
             if (other.CompareTag("Car"))
             {
                 rb2D.isKinematic = true;
+                rb2D.velocity = new Vector2(0, 0);
                 crashed = true;
                 ToggleNitro(false);
                 UiManagerGame.Instance.ToggleGameOver(true);

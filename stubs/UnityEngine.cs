@@ -180,7 +180,7 @@ namespace UnityEngine
             {
                 Live<MonoBehaviour>().Where(started.Add).ToList().ForEach(b => Send(b, "Start"));
                 Live<MonoBehaviour>().ForEach(b => Send(b, "FixedUpdate"));
-                foreach (Rigidbody2D body in Live<Rigidbody2D>().Where(b => !b.isKinematic))
+                foreach (Rigidbody2D body in Live<Rigidbody2D>())
                     body.position = new Vector2(body.position.x + body.velocity.x * Time.deltaTime, body.position.y + body.velocity.y * Time.deltaTime);
                 // A trigger's object hears of each collider that overlaps it, every frame of the overlap.
                 foreach (BoxCollider2D trigger in Live<BoxCollider2D>().Where(c => c.isTrigger))
