@@ -35,7 +35,7 @@ public class PlayerMover : MonoBehaviour
     private float yPos;
     private Rigidbody2D rb2D;
     private float timeScore = 0;
-    private float coinsScr = 0;
+    private float coinsScore = 0;
     private bool doublingScore = false;
     private bool speedDoubled = false;
     private AudioSource audio;
@@ -88,7 +88,7 @@ public class PlayerMover : MonoBehaviour
             Destroy(other.gameObject);
             coins++;
             coinsText.text = coins.ToString();
-            coinsScr += costPerCoin;
+            coinsScore += costPerCoin;
         }
     }
 
@@ -167,7 +167,7 @@ public class PlayerMover : MonoBehaviour
 
             // Score is time points plus coin points; 4 seconds at 5 per second plus 2 coins at 10
             // gives 40.
-            totalScore = timeScore + coinsScr;
+            totalScore = timeScore + coinsScore;
 
             scoreText.text = Mathf.Round(totalScore).ToString();
 
