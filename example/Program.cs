@@ -5,12 +5,12 @@ using UnityEngine;
 
 // Does Unity's part: loads the scene, fills the lanes ahead, then plays the moves read from standard input.
 PlayerMover player = Scene.Load();
-var spawnRate = new Dictionary<(string, float), int> { { ("Car", -1f), 3 }, { ("Car", -2f), 1 }, { ("Coin", -1f), 2 } };
+var picker = WeightedRandomizer.From(new Dictionary<(string, float), int> { { ("Car", -1f), 3 }, { ("Car", -2f), 1 }, { ("Coin", -1f), 2 } });
 for (float y = 4; y < 16; y += 4)
 {
     foreach (float x in new[] { -2.4f, 0f, 2.4f })
     {
-        var (tag, speed) = WeightedRandomizer.From(spawnRate).TakeOne();
+        var (tag, speed) = picker.TakeOne();
         Scene.Spawn(tag, x, y).speed = speed;
         Console.WriteLine($"{tag} at ({x}, {y}), speed {speed}");
     }
